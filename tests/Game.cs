@@ -1,0 +1,37 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Runs the game as the start does, from a fresh "Home" with fresh GameCt statics, saved settings and ads,
+/// and keeps the game's log lines.
+/// </summary>
+static class Game
+{
+    public static readonly List<string> Log = new List<string>();
+
+    static Game()
+    {
+        Application.logMessageReceived += (line, stackTrace, type) => Log.Add(line);
+    }
+
+    public static void Home()
+    {
+        typeof(GameCt).TypeInitializer.Invoke(null, null);
+        PlayerPrefs.DeleteAll();
+        Advertisement.SetReadyForTest("rewardedVideo", false);
+        Time.timeScale = 1;
+        Host.Start();
+        Log.Clear();
+    }
+
+    public static string Do(params string[] commands)
+    {
+        string status = null;
+        foreach (string command in commands) status = Host.Run(command);
+        return status;
+    }
+}
