@@ -125,7 +125,7 @@ bool checksoundwin;
         GameCt.giamxy = false;
         GameCt.ktgiamxy = false;
         GameCt.kttangxy = false;
-        // Input stays blocked (pause true) until something later clears it; CheckTimer also does
+        // Input stays blocked (pause true) until HideMission clears it; CheckTimer also does
         // not count down while pause is set.
         GameCt.pause = true;
         GameCt.hoisinh = false;
@@ -248,6 +248,7 @@ bool checksoundwin;
      void HideMission()
     {
         mission.SetActive(false);
+        GameCt.pause = false;
     }
     void CheckPlayer()
     {

@@ -28,6 +28,16 @@ static class Game
         Log.Clear();
     }
 
+    /// <summary>Home, Play, then the map, unlocked first when it is above 1, until its mission panel has gone.</summary>
+    public static void Map(int map = 1)
+    {
+        Home();
+        PlayerPrefs.SetInt(GameCt.strMap, map);
+        Do("click Play", "click SelectMap " + map, "wait 4.1");
+    }
+
+    public static ManagerScript Manager => ManagerScript.Intance;
+
     public static string Do(params string[] commands)
     {
         string status = null;
