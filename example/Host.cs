@@ -97,7 +97,8 @@ public static class Host
         string status = $"[{Engine.SceneName} t={Time.time:F2}{(Time.timeScale == 0 ? " stopped" : "")}]";
         var player = Object.FindObjectOfType<PlayerScript>();
         if (player != null)
-            status += $" player {(Vector2)player.transform.position} health {GameCt.heathplayer} timer {GameCt.giay} score {GameCt.score}"
+            status += $" player {(Vector2)player.transform.position} facing {(player.transform.localScale.x < 0 ? "left" : "right")}"
+                + (player.body.GetComponent<Animator>().GetBool("sight") ? " aiming up" : "") + $" health {GameCt.heathplayer} timer {GameCt.giay} score {GameCt.score}"
                 + $" bombs {GameCt.numbom} ammo aka {GameCt.numbulletaka} tiaaka {GameCt.numbullettiaaka} fire {GameCt.numbulletfire} coi {GameCt.numbulletcoi}";
         string open = string.Join(", ", panels.Where(p => p.activeInHierarchy).Select(p => p.name));
         return open.Length > 0 ? status + " | open: " + open : status;

@@ -94,8 +94,7 @@ public class PoolScript : MonoBehaviour
 		bomBoss.DeactivePool ();
 		coiEnemy.DeactivePool ();
 
-		// bomEnemy is reset twice, and bomBossGreen is never reset here.
-		bomEnemy.DeactivePool ();
+		bomBossGreen.DeactivePool ();
 		bulletCoiEnemy.DeactivePool ();
 		bulletEffect.DeactivePool ();
 

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
@@ -13,6 +15,9 @@ static class Game
 {
     public static readonly List<string> Log = new List<string>();
 
+    static readonly Dictionary<FieldInfo, object> fresh = typeof(GameCt).GetFields(BindingFlags.Public | BindingFlags.Static)
+        .Where(field => !field.IsLiteral).ToDictionary(field => field, field => field.GetValue(null));
+
     static Game()
     {
         Application.logMessageReceived += (line, stackTrace, type) => Log.Add(line);
@@ -20,7 +25,7 @@ static class Game
 
     public static void Home()
     {
-        typeof(GameCt).TypeInitializer.Invoke(null, null);
+        foreach (var field in fresh) field.Key.SetValue(null, field.Value);
         PlayerPrefs.DeleteAll();
         Advertisement.SetReadyForTest("rewardedVideo", false);
         Time.timeScale = 1;
