@@ -115,6 +115,7 @@ public class PlayerTests
         Game.Do("click GetButtonAttack", "click GetButtonOutAttack");
 
         Assert.Equal(4, rounds.GetValue(null));
+        Assert.Equal((0f, 1f), (Body.GetLayerWeight(0), Body.GetLayerWeight(1)));
         Assert.Single(Active(weapon));
         Assert.Empty(Active("bulletPlayer"));
         Assert.Contains("[audio] " + sound, Game.Log);
