@@ -98,7 +98,7 @@ public static class Host
         var player = Object.FindObjectOfType<PlayerScript>();
         if (player != null)
             status += $" player {(Vector2)player.transform.position} facing {(player.transform.localScale.x < 0 ? "left" : "right")}"
-                + (player.body.GetComponent<Animator>().GetBool("sight") ? " aiming up" : "") + $" health {GameCt.heathplayer} timer {GameCt.giay} score {GameCt.score}"
+                + (AimsUp(player) ? " aiming up" : "") + $" health {GameCt.heathplayer} timer {GameCt.giay} score {GameCt.score}"
                 + $" bombs {GameCt.numbom} ammo aka {GameCt.numbulletaka} tiaaka {GameCt.numbullettiaaka} fire {GameCt.numbulletfire} coi {GameCt.numbulletcoi}";
         string open = string.Join(", ", panels.Where(p => p.activeInHierarchy).Select(p => p.name));
         return open.Length > 0 ? status + " | open: " + open : status;
@@ -113,6 +113,8 @@ public static class Host
         }
         var player = Object.FindObjectOfType<PlayerScript>();
         if (player != null)
-            player.posBullet.transform.localPosition = player.body.GetComponent<Animator>().GetBool("sight") ? new Vector3(0, 0.5f) : new Vector3(0.3f, 0.1f);
+            player.posBullet.transform.localPosition = AimsUp(player) ? new Vector3(0, 0.5f) : new Vector3(0.3f, 0.1f);
     }
+
+    static bool AimsUp(PlayerScript player) => player.body.GetComponent<Animator>().GetBool("sight");
 }

@@ -208,10 +208,7 @@ namespace UnityEngine
         {
             Time.deltaTime = FrameTime * Time.timeScale;
             Time.time += Time.deltaTime;
-            var behaviours = new List<MonoBehaviour>();
-            foreach (GameObject o in objects.ToArray())
-                foreach (Component c in o.components)
-                    if (c is MonoBehaviour b && o.activeInHierarchy && b.awoken) behaviours.Add(b);
+            var behaviours = new List<MonoBehaviour>(Object.FindObjectsOfType<MonoBehaviour>());
             foreach (MonoBehaviour b in behaviours)
                 if (!b.started && Live(b)) { b.started = true; Send(b, "Start"); }
             if (Time.deltaTime > 0)
