@@ -56,6 +56,8 @@ static class Scenes
         Host.Button("SetSound", home, home.imageSound.gameObject);
         Host.Button("MoreGame", home, menu);
         Host.Button("ResetGame", home, menu);
+        Host.Button("HighScore", home, menu);
+        Host.Button("Setting", home, menu);
         Services();
     }
 

@@ -236,6 +236,11 @@ namespace UnityEngine
         {
             string name = sceneToLoad;
             sceneToLoad = null;
+            if (!builders.TryGetValue(name, out Action build))
+            {
+                Debug.Log("scene " + name + " is not built");
+                return;
+            }
             foreach (GameObject o in objects.ToArray())
             {
                 if (o.activeInHierarchy) Activate(o, false);
@@ -249,11 +254,6 @@ namespace UnityEngine
             objects.Clear();
             invokes.Clear();
             SceneName = name;
-            if (!builders.TryGetValue(name, out Action build))
-            {
-                Debug.Log("scene " + name + " is not built");
-                return;
-            }
             loading = true;
             try { build(); }
             finally { loading = false; }
