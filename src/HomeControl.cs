@@ -34,9 +34,9 @@ public class HomeControl : MonoBehaviour
         // Re-reads the saved sound state every frame so the icon and toggle counter follow
         // PlayerPrefs.
         SetSetting();
-        // GetKey is true on every frame the key is held, so Exit runs repeatedly while Escape
-        // stays down.
-        if (Input.GetKey(KeyCode.Escape))
+        // GetKeyDown is true only on the frame the key goes down, so Exit runs once however long
+        // Escape stays down.
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
              Exit();
 
@@ -92,7 +92,7 @@ public class HomeControl : MonoBehaviour
     }
     public void MoreGame()
     {
-         AndroidJavaClass obj = new AndroidJavaClass("com.zenvero.pewnoy.CMD");
+         using AndroidJavaClass obj = new AndroidJavaClass("com.zenvero.pewnoy.CMD");
          obj.CallStatic("onShowMore");
     }
     
@@ -173,7 +173,7 @@ public class HomeControl : MonoBehaviour
     /// </summary>
     public void Exit()
     {
-         AndroidJavaClass obj = new AndroidJavaClass("com.zenvero.pewnoy.CMD");
+         using AndroidJavaClass obj = new AndroidJavaClass("com.zenvero.pewnoy.CMD");
          obj.CallStatic("onExit");
         
 

@@ -437,11 +437,11 @@ public class PlayerScript : MonoBehaviour
             }
             else
             {
-                // Both attack flags are cleared so that no held fire keeps going on the shotgun.
+                // Both attack flags are cleared so that no held fire keeps going on the shotgun, and
+                // the empty weapon's own flag too, so HandleLayer goes back to the shotgun layer.
                 GameCt.attackak = false;
                 GameCt.attackcoi = false;
-                // Here the empty weapon's own flag is left set and only shortgun is raised, so the
-                // layer check in HandleLayer still picks the second layer.
+                GameCt.aka = false;
                 GameCt.shortgun = true;
             }
         }
@@ -477,6 +477,7 @@ public class PlayerScript : MonoBehaviour
             {
                 GameCt.attackak = false;
                 GameCt.attackcoi = false;
+                GameCt.tiaaka = false;
                 GameCt.shortgun = true;
             }
         }
@@ -511,6 +512,7 @@ public class PlayerScript : MonoBehaviour
             {
                 GameCt.attackak = false;
                 GameCt.attackcoi = false;
+                GameCt.fire = false;
                 GameCt.shortgun = true;
             }
         }
@@ -549,6 +551,7 @@ public class PlayerScript : MonoBehaviour
             {
                 GameCt.attackak = false;
                 GameCt.attackcoi = false;
+                GameCt.coi = false;
                 GameCt.shortgun = true;
             }
         }

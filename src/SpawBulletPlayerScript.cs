@@ -339,8 +339,7 @@ public class SpawBulletPlayerScript : MonoBehaviour
 
 	public void SpawBulletcoi ()
 	{
-		// The sound and spawn are skipped while fire is active, but numbulletcoi is still
-		// decremented on every call.
+		// The sound, spawn and round are all skipped while fire is active.
 		if (GameCt.coi == true) {
 			var collider = rambo.GetComponent<BoxCollider2D> ().bounds;
 			if (posBullet.transform.position.x > collider.max.x) {
@@ -396,10 +395,10 @@ public class SpawBulletPlayerScript : MonoBehaviour
 					bullet.transform.localScale = new Vector3 (0.7f, 0.7f, 0.7f);
 					bullet.SetActive (true);
 				}
+				// No lower bound is checked here, so the count can go negative if callers do not guard
+				// it.
+				GameCt.numbulletcoi--;
 			}
-			// No lower bound is checked here, so the count can go negative if callers do not guard
-			// it.
-			GameCt.numbulletcoi--;
 		}
 	}
 

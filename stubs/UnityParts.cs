@@ -69,13 +69,15 @@ namespace UnityEngine
     }
 
     /// <summary>The phone's Java side: each call is logged.</summary>
-    public class AndroidJavaClass
+    public class AndroidJavaClass : IDisposable
     {
         readonly string className;
 
         public AndroidJavaClass(string className) { this.className = className; }
 
         public void CallStatic(string methodName, params object[] args) => Debug.Log("[java] " + className + "." + methodName);
+
+        public void Dispose() { }
     }
 
     public struct RaycastHit2D

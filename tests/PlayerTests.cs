@@ -176,9 +176,11 @@ public class PlayerTests
         Assert.True(GameCt.coi && GameCt.attackcoi && !GameCt.fire);
 
         GameCt.numbulletcoi = 0;
-        Game.Do("wait 0.02");
+        Game.Do("wait 0.02", "click GetButtonAttack", "click GetButtonOutAttack");
         Assert.True(GameCt.shortgun);
-        Assert.False(GameCt.attackcoi || GameCt.attackak);
+        Assert.False(GameCt.attackcoi || GameCt.attackak || GameCt.coi);
+        Assert.Equal((1f, 0f), (Body.GetLayerWeight(0), Body.GetLayerWeight(1)));
+        Assert.Single(Active("bulletPlayer"));
     }
 
     [Fact]
