@@ -87,8 +87,8 @@ public class PlayerScript : MonoBehaviour
         box = gameObject.GetComponent<BoxCollider2D>();
         // The standing collider size and offset; EditBox switches between these and the crouch
         // values.
-        box.offset = new Vector2((float)-0.05, (float)-0.25);
-        box.size = new Vector2((float)(0.3), (float)(0.7));
+        box.offset = new Vector2(-0.05f, -0.25f);
+        box.size = new Vector2(0.3f, 0.7f);
         GameCt.sttplayer = true;
     }
 
@@ -699,15 +699,15 @@ public class PlayerScript : MonoBehaviour
     {
         if (sheet == false)
         {
-            box.offset = new Vector2((float)(-0.05f), (float)(-0.25f));
-            box.size = new Vector2((float)(0.3), (float)(0.7));
+            box.offset = new Vector2(-0.05f, -0.25f);
+            box.size = new Vector2(0.3f, 0.7f);
             animHand.SetBool("sheet", false);
         }
         else
         {
             animHand.SetBool("sheet", true);
-            box.offset = new Vector2((float)-0.05000019f, (float)(-0.3497064f));
-            box.size = new Vector2((float)(0.3), (float)(0.5005887));
+            box.offset = new Vector2(-0.05000019f, -0.3497064f);
+            box.size = new Vector2(0.3f, 0.5005887f);
         }
     }
     void On_JoystickMoveEnd(MovingJoystick move)
