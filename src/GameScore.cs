@@ -54,7 +54,6 @@ public class GameScore : MonoBehaviour
     {
         print("a");
         GameCt.score += score;
-        string a= string.Format("{0:0}",GameCt.score);
         txtScore.text=" "+GameCt.score;
         scoreText.text=" "+GameCt.score;
     }
@@ -70,7 +69,6 @@ public class GameScore : MonoBehaviour
     public void UpdateHighTextUI(int high)
     {
         GameCt.high += high;
-        string a= string.Format("{0:0}",GameCt.high);
         txtHigh.text=" "+GameCt.high;
     }
     /// <summary>
@@ -90,13 +88,11 @@ public class GameScore : MonoBehaviour
     public void ResetScore()
     {
         GameCt.score=0;
-        string a= string.Format("{0:0}",GameCt.score);
         txtScore.text="  "+GameCt.score;
     }
     public void ResetHigh()
     {
         GameCt.high=0;
-        string a = string.Format("{0:0}",GameCt.high);
         txtHigh.text="  "+GameCt.high;
     }
     /// <summary>

@@ -135,9 +135,6 @@ public class SpawBulletPlayerScript : MonoBehaviour
 				GameCt.huong = 4;
 
 			}
-			// These jittered positions are computed but the spawn code below never reads them.
-			Vector3 vectorx = new Vector3 (UnityEngine.Random.Range (posBullet.transform.position.x - 0.1f, posBullet.transform.position.x + 0.1f), posBullet.transform.position.y, posBullet.transform.position.z);
-			Vector3 vectory = new Vector3 (posBullet.transform.position.x, UnityEngine.Random.Range (posBullet.transform.position.y - 0.1f, posBullet.transform.position.y + 0.1f), posBullet.transform.position.z);
 
 			if (GameCt.huong == 3) {
 				if (GameCt.aka == true && GameCt.numbulletaka > 0) {
