@@ -11,7 +11,7 @@ public class SpawBulletPlayerScript : MonoBehaviour
 	public GameObject rambo;
 	public GameObject expbom;
 	public GameObject bulletfire;
-	GameObject abc;
+	GameObject lastFire;
 	void Start ()
 	{
 		
@@ -220,7 +220,7 @@ public class SpawBulletPlayerScript : MonoBehaviour
 					bullet.SetActive (true);
 					// Remembers the latest fire object so Destroygame can turn it off; only the
 					// down, left and right cases store it.
-					abc = bullet;
+					lastFire = bullet;
 					GameCt.numbulletfire--;
 					SoundEffectHelper.Instance.Makesoundattackfire ();
 				}
@@ -270,7 +270,7 @@ public class SpawBulletPlayerScript : MonoBehaviour
 					bullet.transform.rotation = Quaternion.Euler (new Vector3 (0, 0, 90));
 					bullet.SetActive (true);
 					GameCt.numbulletfire--;
-					abc = bullet;
+					lastFire = bullet;
 					SoundEffectHelper.Instance.Makesoundattackfire ();
 				}
 				GameObject light = PoolScript.Instance.lightAka.GetPooledObject ();
@@ -319,7 +319,7 @@ public class SpawBulletPlayerScript : MonoBehaviour
 					bullet.transform.rotation = Quaternion.Euler (new Vector3 (0, 0, -90));
 					bullet.SetActive (true);
 					GameCt.numbulletfire--;
-					abc = bullet;
+					lastFire = bullet;
 					SoundEffectHelper.Instance.Makesoundattackfire ();
 				}
 				GameObject light = PoolScript.Instance.lightAka.GetPooledObject ();
@@ -445,8 +445,8 @@ public class SpawBulletPlayerScript : MonoBehaviour
 	}
 
 	void Destroygame(){
-		// Throws if no fire round has been stored in abc yet.
-		abc.SetActive(false);
+		// Throws if no fire round has been stored in lastFire yet.
+		lastFire.SetActive(false);
 	}
 
 }
